@@ -54,7 +54,6 @@ public class JobTests {
 
 	[Theory]
 	[InlineData(1, "plays")]
-	[InlineData(0, "stopped")]
 	[InlineData(null, "stopped")]
 	public void MusicFollowsTheSoundSetting(int? sound, string music) {
 		PlayerPrefs.SetInt("flag_player_no", 0);

@@ -82,8 +82,8 @@ public static class Scene {
 	}
 
 	static bool Parse(Type type, string text, out object status) {
-		status = text == "player" ? true : text == "opponent" ? false : null;
 		if (type == typeof(bool)) {
+			status = text == "player" ? true : text == "opponent" ? false : null;
 			return status != null;
 		}
 		return Enum.TryParse(type, text, out status) && Enum.IsDefined(type, status);
@@ -131,7 +131,7 @@ public static class Scene {
 		Console.WriteLine("  scene " + (Application.loadedLevelName ?? "-") + ", time scale " + Time.timeScale + ", shown:" + (shown == "" ? " nothing" : shown));
 		string seen = "";
 		foreach (Component c in g.components) {
-			seen += c is GUITexture && ((GUITexture)c).texture != null ? " texture=" + ((GUITexture)c).texture.name : "";
+			seen += c is GUITexture own && own.texture != null ? " texture=" + own.texture.name : "";
 			foreach (FieldInfo f in c.GetType().GetFields()) {
 				object value = f.GetValue(c);
 				seen += value is GUITexture ? " " + f.Name + "=" + ((GUITexture)value).texture?.name : value is GUIText ? " " + f.Name + "=\"" + ((GUIText)value).text + "\"" : "";

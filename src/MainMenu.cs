@@ -10,8 +10,8 @@ using System.Collections;
 		
 		public Status btn = new Status();
 		/// <summary>
-		/// Static, so one press blocks every MainMenu button; only OnMouseUp checks it, touches do
-		/// not, and Hellp clears it through reset().
+		/// Static, so one press blocks every MainMenu button; OnMouseUp and a touch's end check it,
+		/// and Hellp clears it through reset().
 		/// </summary>
 		public static bool is_btn_press;
 		
@@ -75,7 +75,7 @@ using System.Collections;
 					// Acts only if the touch ends over this button; the texture is reset either
 					// way.
 					if(control_touch.phase ==TouchPhase.Ended ){	
-						if(((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){
+						if(!is_btn_press && ((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){
 							ActionUp();
 						}
 						GetComponent<GUITexture>().texture = normal_texture;

@@ -150,6 +150,7 @@ public class PlayMatch : MonoBehaviour {
 			case Statuss.Play_quick_match :
 				Loaing_window.active=true;
 				Application.LoadLevel("LoadingScene5");
+				PlayerPrefs.SetInt("is_tournament",0);
 				PlayerPrefs.SetInt("is_match_start",1);
 				break;
 			case Statuss.Play_Status :

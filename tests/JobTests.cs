@@ -137,11 +137,11 @@ public class JobTests {
 	public void AMousePressLocksTheMenuUntilTheHelpWindowResetsIt(bool back_key) {
 		GameObject more = Scene.Named("MainMenu.MoreGames");
 		GameObject help = Scene.Named("Hellp");
-		Click("MainMenu.Setting");
+		GameObject setting = Click("MainMenu.Setting");
+		Scene.Touch(setting);
+		Assert.Single(Ads());
 		Scene.Click(more);
 		Assert.Empty(StorePages());
-		Scene.Touch(more);
-		Assert.Single(StorePages());
 		if (back_key) {
 			Scene.Escape();
 		} else {
@@ -149,7 +149,7 @@ public class JobTests {
 		}
 		Assert.False(help.live);
 		Scene.Click(more);
-		Assert.Equal(2, StorePages().Count);
+		Assert.Single(StorePages());
 	}
 
 	[Theory]
@@ -207,7 +207,7 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData("Play_quick_match", "LoadingScene5", null, 1, 1)]
+	[InlineData("Play_quick_match", "LoadingScene5", null, 0, 1)]
 	[InlineData("Play_Qmatch", "LoadingScene5", null, 0, 1)]
 	[InlineData("Play_Tmatch", "LoadingScene5", "AdMob interstitial shown", 2, 1)]
 	[InlineData("New_tounament", "tounament_1", "Tappx interstitial shown", 1, 0)]

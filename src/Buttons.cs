@@ -20,7 +20,7 @@ public class Buttons : MonoBehaviour {
 				for(int i=0;i<Input.touchCount;i++){
 					Touch control_touch = Input.GetTouch(i);			
 					if(control_touch.phase ==TouchPhase.Began ){
-						if(((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){																
+						if(GetComponent<GUITexture>().HitTest(control_touch.position)){																
 							GetComponent<GUITexture>().texture =selectr_texture;
 						}										
 					}

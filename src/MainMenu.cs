@@ -64,7 +64,7 @@ using System.Collections;
 					Touch control_touch = Input.GetTouch(i);	
 					if(control_touch.phase ==TouchPhase.Began ){
 						
-						if(((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){						
+						if(GetComponent<GUITexture>().HitTest(control_touch.position)){						
 							
 							
 							GetComponent<GUITexture>().texture =selectr_texture;
@@ -75,7 +75,7 @@ using System.Collections;
 					// Acts only if the touch ends over this button; the texture is reset either
 					// way.
 					if(control_touch.phase ==TouchPhase.Ended ){	
-						if(!is_btn_press && ((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){
+						if(!is_btn_press && GetComponent<GUITexture>().HitTest(control_touch.position)){
 							ActionUp();
 						}
 						GetComponent<GUITexture>().texture = normal_texture;

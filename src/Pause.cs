@@ -43,13 +43,13 @@ using UnityEngine;
 				for(int i=0;i<Input.touchCount;i++){
 					Touch control_touch = Input.GetTouch(i);	
 					if(control_touch.phase ==TouchPhase.Began ){						
-						if(((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){																
+						if(GetComponent<GUITexture>().HitTest(control_touch.position)){																
 							GetComponent<GUITexture>().texture =selectr_texture;
 							play_btn_sound();
 						}																
 					}
 					if(control_touch.phase ==TouchPhase.Ended ){	
-						if(((GUITexture)GetComponent("GUITexture")).HitTest(control_touch.position)){
+						if(GetComponent<GUITexture>().HitTest(control_touch.position)){
 							ActionUp();
 						}				
 						GetComponent<GUITexture>().texture = normal_texture;

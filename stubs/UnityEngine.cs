@@ -22,10 +22,6 @@ namespace UnityEngine {
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();
 		}
-
-		public Component GetComponent(string type) {
-			return gameObject.components.Find(c => c.GetType().Name == type);
-		}
 	}
 
 	public class MonoBehaviour : Component {

@@ -201,11 +201,11 @@ using System.Collections;
 		public void btn_animtions(){
 			if(btn==Status.Quick_Match || btn==Status.Tournament || btn==Status.Setting || btn==Status.Helps)
 			{
-			GameObject.Find("MainMenu/abtn_QuickPlay").gameObject.GetComponent<Animation>().Play("out_quickplay");
-			GameObject.Find("MainMenu/abtn_tournament").gameObject.GetComponent<Animation>().Play("out_tournametn");
-			GameObject.Find("MainMenu/abtn_setting").gameObject.GetComponent<Animation>().Play("out_setting");
-			GameObject.Find("MainMenu/abtn_hellp").gameObject.GetComponent<Animation>().Play("out_help");
-			GameObject.Find("MainMenu/abtn_more").gameObject.GetComponent<Animation>().Play("out_more");
+			GameObject.Find("MainMenu/abtn_QuickPlay").GetComponent<Animation>().Play("out_quickplay");
+			GameObject.Find("MainMenu/abtn_tournament").GetComponent<Animation>().Play("out_tournametn");
+			GameObject.Find("MainMenu/abtn_setting").GetComponent<Animation>().Play("out_setting");
+			GameObject.Find("MainMenu/abtn_hellp").GetComponent<Animation>().Play("out_help");
+			GameObject.Find("MainMenu/abtn_more").GetComponent<Animation>().Play("out_more");
 			}
 		}
 		

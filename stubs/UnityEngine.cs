@@ -47,10 +47,6 @@ namespace UnityEngine {
 			all.Add(this);
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public bool live {
 			get { return active && (parent == null || parent.live); }
 		}

@@ -24,7 +24,7 @@ public class GameFlags : MonoBehaviour {
 
 		// Both name_ and Flag are indexed by the same stored number, so each needs an entry for
 		// every team number; a missing key reads as 0.
-		text_gui.text = string.Empty+name_[teamno];
+		text_gui.text = name_[teamno];
 		GetComponent<GUITexture>().texture =Flag[teamno];
 	}
 

@@ -18,8 +18,8 @@ public class HalfTime : MonoBehaviour {
 			flag_player.texture=flag_texture[PlayerPrefs.GetInt("flag_player_no")];
 			flag_opponent.texture=flag_texture[PlayerPrefs.GetInt("flag_oplayer_no")];
 			
-			text_player.text = string.Empty+PlayerPrefs.GetInt("ScoreLocal");
-			text_oponent.text = string.Empty+PlayerPrefs.GetInt("ScoreVisit");
+			text_player.text = PlayerPrefs.GetInt("ScoreLocal").ToString();
+			text_oponent.text = PlayerPrefs.GetInt("ScoreVisit").ToString();
 				
 		}
 	}

@@ -16,7 +16,6 @@ public class Buttons : MonoBehaviour {
 		// Every touch's Ended phase restores the normal texture, even one outside this button, so
 		// any lift clears the highlight.
 		if (Input.touchCount > 0) {			
-			if (Input.touchCount > 0) {
 				for(int i=0;i<Input.touchCount;i++){
 					Touch control_touch = Input.GetTouch(i);			
 					if(control_touch.phase ==TouchPhase.Began ){
@@ -28,7 +27,6 @@ public class Buttons : MonoBehaviour {
 							GetComponent<GUITexture>().texture = normal_texture;
 						}				
 					}
-				}
 			}			
 	}	
 	/// <summary>

@@ -155,15 +155,11 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Component {
-		public bool isPlaying;
-
 		public void Play() {
-			isPlaying = true;
 			Host.Print(gameObject.name + ": music plays");
 		}
 
 		public void Stop() {
-			isPlaying = false;
 			Host.Print(gameObject.name + ": music stopped");
 		}
 

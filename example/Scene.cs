@@ -134,7 +134,7 @@ public static class Scene {
 			seen += c is GUITexture own && own.texture != null ? " texture=" + own.texture.name : "";
 			foreach (FieldInfo f in c.GetType().GetFields()) {
 				object value = f.GetValue(c);
-				seen += value is GUITexture ? " " + f.Name + "=" + ((GUITexture)value).texture?.name : value is GUIText ? " " + f.Name + "=\"" + ((GUIText)value).text + "\"" : "";
+				seen += value is GUITexture flag ? " " + f.Name + "=" + flag.texture?.name : value is GUIText label ? " " + f.Name + "=\"" + label.text + "\"" : "";
 			}
 		}
 		Console.WriteLine("  " + name + ":" + (seen == "" ? " -" : seen));
